@@ -79,6 +79,18 @@ public class SiteTests
     }
 
     [Fact]
+    public void PostNumbersNewEntriesFromTheCounterAndKeepsTheList()
+    {
+        var controller = Controller();
+        controller.Index();
+        var posted = new List<Person> { new Employed(), new Person { Code = 1 }, new Customer() };
+        Assert.Equal(new int?[] { 6, 1, 7 }, Shown(controller.Index(new PersonViewModel { AllPersons = posted })).Select(p => p.Code));
+        Assert.Equal(8, controller.Session["PersonNextCode"]);
+        Assert.Same(posted, Shown(controller.Index()));
+        Assert.Equal(8, Shown(controller.Index(new PersonViewModel { AllPersons = new List<Person> { new Customer() } }))[0].Code);
+    }
+
+    [Fact]
     public void PostWithoutAListStartsOver()
     {
         var controller = Controller();

@@ -59,8 +59,8 @@ namespace MvcApplication1.Controllers
                         nextCode++;
                     }
                 }
-                // Only the counter is written back here; the posted list itself is not put into
-                // the session.
+                // The posted list and the moved counter are kept in the session.
+                Session["persons"] = vm.AllPersons;
                 Session["PersonNextCode"] = nextCode;
             }
             return View(vm);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="MvcApplication1.MvcApplication" %>

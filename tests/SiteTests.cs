@@ -88,6 +88,9 @@ public class SiteTests
         Assert.Equal(8, controller.Session["PersonNextCode"]);
         Assert.Same(posted, Shown(controller.Index()));
         Assert.Equal(8, Shown(controller.Index(new PersonViewModel { AllPersons = new List<Person> { new Customer() } }))[0].Code);
+        var expired = Controller();
+        Assert.Equal(8, Shown(expired.Index(new PersonViewModel { AllPersons = new List<Person> { new Person { Code = 7 }, new Customer() } }))[1].Code);
+        Assert.Equal(9, expired.Session["PersonNextCode"]);
     }
 
     [Fact]
@@ -125,12 +128,11 @@ public class SiteTests
     }
 
     [Fact]
-    public void ListPostedWithoutCounterFailsIntoTheGlobalErrorFilter()
+    public void ActionErrorsGoToTheGlobalErrorFilter()
     {
         var filters = new GlobalFilterCollection();
         MvcApplication1.MvcApplication.RegisterGlobalFilters(filters);
         Assert.IsType<HandleErrorAttribute>(filters.Single().Instance);
-        Assert.Throws<NullReferenceException>(() => Controller().Index(new PersonViewModel { AllPersons = new List<Person>() }));
     }
 
     [Fact]

@@ -6,6 +6,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using MvcApplication1.Models;
@@ -45,9 +46,9 @@ namespace MvcApplication1.Controllers
             }
             else
             {
-                // Expects the counter stored by an earlier request in this session; if it is
-                // missing, the cast throws.
-                nextCode = (int)Session["PersonNextCode"];
+                // The counter stored by an earlier request in this session; a new or expired
+                // session has none, so the next code follows the highest posted one.
+                nextCode = (int?)Session["PersonNextCode"] ?? (vm.AllPersons.Max(p => p.Code) ?? 0) + 1;
 
                 foreach (var v in vm.AllPersons)
                 {
